@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class BridgeDB : MonoBehaviour
+{
+    public static BridgeDB instance;
+    [SerializeField]
+    public GameDB dataBase;
+
+
+    void Awake()
+    {
+        instance = this;
+    }
+}

@@ -57,7 +57,7 @@ public class BoostButton : MonoBehaviour
 				}
 			Player.Instance.ApplyBoost(boost);
 
-			if (boost.type == BoostType.Speed)
+			if (boost.type == BoostType.PlayerSpeedUp)
 				UserData.Instance.speedBoostCount--;
 			else if (boost.type == BoostType.Repair)
 				UserData.Instance.repairBoostCount--;
@@ -91,7 +91,7 @@ public class BoostButton : MonoBehaviour
 					HUD.Instance.UpdateHUD();
 					// Any type other than Speed bought with coins counts as a shield slow boost,
 					// including SlowMotion.
-					if (boost.type == BoostType.Speed)
+					if (boost.type == BoostType.PlayerSpeedUp)
 						UserData.Instance.speedBoostCount++;
 					else
 						UserData.Instance.slowShieldsBoostCount++;
@@ -101,7 +101,7 @@ public class BoostButton : MonoBehaviour
 				{
 					BoostBuyWindow.instance.ShowWindow(LocalizationManager.GetText("BuyBoostInGameFree"), () => {
 					UnityAdsController.Instance.ShowAdvertisement(() => {
-					if (boost.type == BoostType.Speed)
+					if (boost.type == BoostType.PlayerSpeedUp)
 						UserData.Instance.speedBoostCount += 2;
 					else
 						if (boost.type == BoostType.Repair)
@@ -130,7 +130,7 @@ public class BoostButton : MonoBehaviour
 
 	public void LoadBoostCount()
 	{
-		if (boost.type == BoostType.Speed)
+		if (boost.type == BoostType.PlayerSpeedUp)
 			boostCount = UserData.Instance.speedBoostCount;
 		else
 			if (boost.type == BoostType.Repair)

@@ -13,6 +13,8 @@ public class Drop : MonoBehaviour {
     public Sprite repair;
 
     private bool isPickedUp;
+    [HideInInspector]
+    public bool isFromRocket;
 
     private Animator animator;
     private Drop.DropType type;

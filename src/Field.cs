@@ -36,8 +36,8 @@ public class Field : MonoBehaviour {
             return instance;
         }
     }
-    #region Unity Methods
-    void Start() {
+    #region Set Up
+    public void Load() {
         instance = this;
         CreateTargets(targetsMaxCount);
         ufoNumber = UnityEngine.Random.Range(95, 121);

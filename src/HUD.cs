@@ -35,7 +35,7 @@ public class HUD : MonoBehaviour
     {
 		resultText.text = Player.Instance.Scores.ToString();
 
-		int index = Player.Instance.flightCount < continuePrices.Length ? Player.Instance.flightCount : continuePrices.Length - 1;
+		int index = Player.Instance.flightCount <= continuePrices.Length ? Player.Instance.flightCount - 1 : continuePrices.Length - 1;
 		continuePriceText.text = continuePrices[index].ToString();
 		failPanel.SetActive(true);
 		boostsPanel.SetActive(false);
@@ -56,7 +56,7 @@ public class HUD : MonoBehaviour
 
     public void OnContinue()
     {
-		int index = Player.Instance.flightCount < continuePrices.Length ? Player.Instance.flightCount : continuePrices.Length - 1;
+		int index = Player.Instance.flightCount <= continuePrices.Length ? Player.Instance.flightCount - 1 : continuePrices.Length - 1;
 		if (continuePrices[index] <= UserData.Instance.Balance)
 		{
 			pauseBtn.SetActive(true);

@@ -6,7 +6,7 @@ public class MeetForAchievemennt : MonoBehaviour {
 
     void OnBecameVisible()
     {
-        if (meetType == MeetType.SUN)
+        if (meetType == MeetType.Sun)
             Achievements.instance.SaveAchievement("sun", true, false, null);
         else if (meetType == MeetType.UFO)
             Achievements.instance.SaveAchievement("ufo", true, false, null);

@@ -404,5 +404,7 @@ public enum BoostType
     PlayerSpeedUp,
     SlowMotion,
     ShieldsSpeedDown,
-    Repair
+    Repair,
+    Sheld,
+    Fuel
 }

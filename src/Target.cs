@@ -72,6 +72,14 @@ public class Target : MonoBehaviour
             }
 
             player.lastTargetNumber = number;
+
+            // The tutorial ends on the first planet reached.
+            if (UserData.Instance.tutorialAvailable)
+            {
+                TutorialMap.step++;
+                UserData.Instance.tutorialAvailable = false;
+                UserData.Instance.Save();
+            }
         }
         else
             player.inMove = true;
@@ -134,10 +142,10 @@ public class Target : MonoBehaviour
     void OnMouseUp()
     {
 		if (UserData.Instance.tutorialAvailable == true)
-			if (Tutorial.step < 7)
+			if (TutorialMap.step < 7)
 				return;
 			else
-				if (Tutorial.step == 7 && !player.inMove && player.transform.position != transform.position && !isUsed && player.isActive && number == 1)
+				if (TutorialMap.step == 7 && !player.inMove && player.transform.position != transform.position && !isUsed && player.isActive && number == 1)
 				{
 					animator.Play("Click");
 					isTargetSelect = true;
@@ -148,11 +156,12 @@ public class Target : MonoBehaviour
 				}
 			
 	    // Step 7 is excluded here so the tutorial branch above handles that tap alone.
-	    if (!player.inMove && player.transform.position != transform.position && !isUsed && player.isActive && Tutorial.step != 7)
+	    if (!player.inMove && player.transform.position != transform.position && !isUsed && player.isActive && TutorialMap.step != 7)
 	    {
 			animator.Play("Click");
             isTargetSelect = true;
 			LookPlayerToTarget();
+			UserData.Instance.AddDistance((int)Vector2.Distance(player.transform.position, transform.position));
 			player.SetMovingSprite();
 	    	player.animator.Play(player.curentAnimName);
         }

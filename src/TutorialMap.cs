@@ -141,7 +141,7 @@ public class TutorialMap : MonoBehaviour {
         if (step == 2) {
             MapUI.instance.ShowLoading();
             Application.LoadLevel("Level");
-            step++;
+            step = 7; // the level's step that takes the tap on planet 1 (Target.OnMouseUp)
             Destroy(gameObject);
         }
 

@@ -161,8 +161,8 @@ public class Player : MonoBehaviour
 
             if (health < 0)
             {
-				// Score equals the ship's starting health, not zero, in this check.
-				if (ship.health == scores)
+				// No planet reached yet: the ship died at the start.
+				if (scores == 0)
 					Achievements.instance.SaveAchievement("deathOnStart", true);
 
 				foreach (BoostButton button in GameState.Instance.boostButtons)

@@ -194,7 +194,8 @@ public class MenuUI : MonoBehaviour
 
     private void UpdateNextShipInfo()
     {
-        if (this.shipToUpgrade != null)
+        // A next ship still locked by stars comes back as the current one: nothing to buy yet.
+        if (this.shipToUpgrade != null && this.shipToUpgrade != UserData.Instance.GetCurrentShip())
         {
             // upgradeBtn's active state tells whether the ship widgets are showing. They are
             // re-enabled only after the null branch has hidden them.
@@ -218,8 +219,8 @@ public class MenuUI : MonoBehaviour
         }
         else
         {
-            // A null next ship means there is nothing left to upgrade to: show the coming-soon
-            // text instead of the stats.
+            // No next ship to upgrade to, or not yet: show the coming-soon text instead of the
+            // stats.
             this.comingSoonText.gameObject.SetActive(true);
             this.nextShipSpeed.gameObject.SetActive(false);
             this.nextShipHealth.transform.parent.gameObject.SetActive(false);

@@ -143,9 +143,11 @@ public class UserData
         return IsCurrentShipLast() ? 0 : Ships[currentShip + 1].stars;
     }
 
+    /// <summary>Moves to the next ship; the stars are checked where coins buy it, a real-money upgrade skips them.</summary>
     public void UpgradeShip()
     {
-        currentShip = Ships.IndexOf(GetNextShip() ?? GetCurrentShip());
+        if (!IsCurrentShipLast())
+            currentShip++;
         Save();
     }
 }

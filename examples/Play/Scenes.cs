@@ -242,12 +242,12 @@ public static class Scenes
 
         Go("background", null, typeof(SpriteRenderer)).AddComponent<BackgroundController>();
         var sun = Go("sun", null, typeof(SpriteRenderer));
-        sun.transform.position = new Vector3(2, 30);
+        sun.transform.position = new Vector3(0, 30);
         sun.AddComponent<MeetForAchievemennt>();
         var player = Go("player", null, typeof(SpriteRenderer), typeof(Animator), typeof(AudioSource), typeof(Collider2D)).AddComponent<Player>();
         player.sun = sun.transform;
         Fill(player);
-        Go("camera", player.transform, typeof(Camera));
+        Go("camera", player.transform, typeof(Camera)).GetComponent<Camera>().orthographicSize = 8;
         var field = Add<Field>("field");
         field.crystal = drop;
         field.targetUFO = ufo;

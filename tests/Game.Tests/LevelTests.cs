@@ -30,6 +30,7 @@ public class LevelTests : GameTest
         Assert.Equal(14, Data.totalPlanet);
         Assert.InRange(Data.totalDistance, 14 * 4, 14 * 9);
         Assert.InRange(Data.totalPlayedTime, 28, 30);
+        Assert.True(Achievements.instance.achievements["sun"].saved);
     }
 
     [Fact]
@@ -37,6 +38,7 @@ public class LevelTests : GameTest
     {
         EnterLevel();
         Do("tap planet2", "tap planet3", "wait 3");
+        Assert.False(Achievements.instance.achievements["sun"].saved);
         Assert.Equal(Planet(2).transform.position, Player.Instance.transform.position);
         Do("tap planet2", "wait 1");
         Assert.Equal("1", Text("ScoresText"));

@@ -54,8 +54,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get; private set; }
-        public GameObject gameObject { get { return this; } }
-        public bool activeSelf { get { return activeSelfFlag; } }
 
         public bool activeInHierarchy
         {
@@ -151,8 +149,6 @@ namespace UnityEngine
         }
 
         public Transform parent { get { return parentTransform; } set { SetParent(value); } }
-        public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
 
         public void SetParent(Transform newParent)
         {
@@ -161,7 +157,6 @@ namespace UnityEngine
             parentTransform = newParent;
             if (newParent) newParent.children.Add(this);
             position = world;
-            if (!Engine.loading && gameObject.activeInHierarchy) Engine.AwakeTree(gameObject);
         }
 
         public void SetAsLastSibling()

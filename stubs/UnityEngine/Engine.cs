@@ -36,7 +36,7 @@ namespace UnityEngine
 
         public static void ReleaseKey(KeyCode key) { nextKeysUp.Add(key); }
 
-        /// <summary>Leaves the objects built since the last call out of the scene, as a prefab asset.</summary>
+        /// <summary>Takes the object and its children out of the scene: a prefab, never updated, that Instantiate copies.</summary>
         public static void MakePrefab(GameObject prefab)
         {
             prefab.asset = true;

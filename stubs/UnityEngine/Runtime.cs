@@ -26,7 +26,12 @@ namespace UnityEngine
         /// <summary>Loads at the start of the next frame, as Unity does at the end of this one.</summary>
         public static void LoadLevel(int index) { Engine.LoadLevel(index); }
 
-        public static void LoadLevel(string name) { Engine.LoadLevel(Array.IndexOf(Engine.sceneNames, name)); }
+        public static void LoadLevel(string name)
+        {
+            int index = Array.IndexOf(Engine.sceneNames, name);
+            if (index < 0) Debug.LogError("scene " + name + " is not in the build");
+            else Engine.LoadLevel(index);
+        }
 
         public static void OpenURL(string url) { Debug.Log("open url: " + url); }
 

@@ -55,7 +55,7 @@ public static class Host
     static GameObject Find(string name)
     {
         return UnityEngine.Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).LastOrDefault(g =>
-            g.name == name || g.name == name + "(Clone)" || g.GetComponent<Target>() != null && "planet" + g.GetComponent<Target>().number == name);
+            g.name == name || g.name == name + "(Clone)" || g.GetComponent<Target>() is Target t && "planet" + t.number == name);
     }
 
     static void Send(GameObject target, string message, object argument)

@@ -27,7 +27,7 @@ namespace UnityEngine
         internal static HashSet<KeyCode> keysUp = new HashSet<KeyCode>(), nextKeysUp = new HashSet<KeyCode>();
         internal static bool loading;
         internal static int? pendingLevel;
-        static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         /// <summary>The build's scene names, by index, and the host's builder of each.</summary>
         public static string[] sceneNames = new string[0];
@@ -100,7 +100,7 @@ namespace UnityEngine
         /// <summary>Calls a method by name, private ones too; an exception is logged, as Unity does.</summary>
         internal static void Call(object target, string name, object argument = null)
         {
-            string key = target.GetType().FullName + "." + name;
+            var key = (target.GetType(), name);
             MethodInfo method;
             if (!methods.TryGetValue(key, out method))
             {
@@ -116,7 +116,7 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                Debug.LogError("Exception in " + key + ": " + e.InnerException);
+                Debug.LogError("Exception in " + key.Item1.FullName + "." + name + ": " + e.InnerException);
             }
         }
 

@@ -36,6 +36,7 @@ public static class Unibiller
 
     public static void Initialise(object runtimeProducts)
     {
+        if (Initialised) return;
         var inventory = JsonDocument.Parse(Resources.Load<TextAsset>("unibillInventory.json").text);
         AllPurchasableItems = inventory.RootElement.GetProperty("items").EnumerateArray().Select(i => new PurchasableItem
         {

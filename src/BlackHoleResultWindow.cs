@@ -32,6 +32,7 @@ public class BlackHoleResultWindow : Window
 		});
 		result.text = Player.Instance.Scores.ToString();
 		UserData.Instance.finishes++;
+		UserData.Instance.Save();
 		if(!UserData.Instance.isAdsDeleted)
 		{
 			ShowAds();

@@ -109,6 +109,9 @@ public class BoostButton : MonoBehaviour
 						else
 							if (boost.type == BoostType.ShieldsSpeedDown)
 								UserData.Instance.slowShieldsBoostCount += 2;
+							else
+								if (boost.type == BoostType.SlowMotion)
+									UserData.Instance.slowTimeBoostCount += 2;
 					LoadBoostCount();								}, null);	},
 					boost.type == BoostType.Repair ? 1 : 2, image.sprite);
 				}

@@ -78,6 +78,7 @@ public class LevelResultWindow : Window
 		
 		result.text = Player.Instance.Scores.ToString();
 		UserData.Instance.finishes++;
+		UserData.Instance.Save();
 		if(!UserData.Instance.isAdsDeleted)
 		{
 			ShowAds();

@@ -318,6 +318,7 @@ public class MenuUI : MonoBehaviour
             delegate
             {
                 UserData.Instance.AddBalance(count);
+                this.UpdateBalance();
                 DialogsManager.ShowAlertDialog(LocalizationManager.GetText("YourBuyAdDoneText", count), null);
                 MusicManager.Instance.Play("buyMoneyClip");
             },

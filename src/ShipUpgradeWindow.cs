@@ -119,6 +119,7 @@ public class ShipUpgradeWindow : Window
 		if(UserData.Instance.IsCurrentShipLast())
 		{
 			nextShipNotAvailable.SetActive(true);
+			nextShipAvailable.SetActive(false);
 			starsToUnlockWhenBlock.transform.parent.gameObject.SetActive(false);
 			comingSoon.SetActive(true);
 			return;

@@ -130,6 +130,8 @@ public class LevelTests : GameTest
         Assert.Contains("Unity ad shown: Finished", Do("click yesButton", "wait 0.1"));
         Assert.Equal(2, Data.slowShieldsBoostCount);
         Assert.False(Shown("buyBoostWindow"));
+        Do("click slowTimeBoost", "click yesButton", "wait 0.1");
+        Assert.Equal(2, Data.slowTimeBoostCount);
     }
 
     [Fact]

@@ -49,7 +49,8 @@ public class MapTests : GameTest
     {
         Data.finishes = 3;
         Assert.Contains("Chartboost interstitial", FinishLevel(1, 0));
-        string fifth = Do("click restartButton", "wait 0.1", "click pauseBtn", "click finishButton", "wait 0.1");
+        Restart();
+        string fifth = FinishLevel(1, 0) + Do("wait 0.1");
         Assert.Contains("Unity ad shown: Finished", fifth);
         Assert.Contains("alert: You got 10 coins for watching the ad.", fifth);
         Assert.Equal(10, Data.balance);
@@ -102,5 +103,7 @@ public class MapTests : GameTest
         Assert.Equal("World record: 2", Text("worldRecordText"));
         Do("click menuButton", "wait 0.1", "click blackHoleButton", "wait 0.1");
         Assert.Equal("World record: 2", Text("worldRecord"));
+        Restart();
+        Assert.Equal(2, Data.finishes);
     }
 }

@@ -90,6 +90,8 @@ public class MenuTests : GameTest
         Application.internetReachability = NetworkReachability.NotReachable;
         Assert.Contains("alert: Ads need an internet connection.", Do("click adButton", "wait 0.1"));
         Assert.Equal(20, Data.balance);
+        Do("click bankButton");
+        Assert.Equal("20", Text("balanceText"));
     }
 
     [Fact]

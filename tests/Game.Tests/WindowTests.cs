@@ -45,9 +45,12 @@ public class WindowTests : GameTest
         Assert.Equal(1, Data.currentShip);
         Unibiller.CompletePurchase(Unibiller.AllPurchasableItems[4]);
         Assert.Equal(2, Data.currentShip);
-        Data.currentShip = 3;
-        Do("click closeButton", "click shipUpgradeButton");
+        Data.givenAwards.AddRange(Enumerable.Range(4, 17));
+        Data.balance = 700;
+        Do("click closeButton", "click shipUpgradeButton", "click upgradeButton");
+        Assert.Equal(3, Data.currentShip);
         Assert.True(Shown("comingSoon"));
+        Assert.False(Shown("upgradeButton"));
     }
 
     [Fact]

@@ -85,7 +85,7 @@ namespace UnityEngine
 
     public static class PlayerPrefs
     {
-        public static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "SpaceGame", "PlayerPrefs.json");
+        public static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify), "SpaceGame", "PlayerPrefs.json");
         static Dictionary<string, string> store;
 
         static Dictionary<string, string> Store

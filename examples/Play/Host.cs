@@ -31,6 +31,7 @@ public static class Host
             {
                 case "load": Application.LoadLevel(name); break;
                 case "click": Click(name); break;
+                case "set": Slide(name.Split(' ')[0], float.Parse(name.Split(' ')[1], CultureInfo.InvariantCulture)); break;
                 case "tap": Send(Find(name), "OnMouseUp", null); break;
                 case "hit": Send(Player.Instance.gameObject, "OnTriggerEnter2D", UnityEngine.Object.FindObjectsOfType<Collider2D>().First(c => c.tag == "Shield")); break;
                 case "touch": Send(Find(name), "OnTriggerEnter2D", Player.Instance.GetComponent<Collider2D>()); break;
@@ -67,9 +68,20 @@ public static class Host
     static void Click(string name)
     {
         var selectable = UnityEngine.Object.FindObjectsOfType<Selectable>().LastOrDefault(s => s.name == name);
+        // The map tutorial's button lies over what its arrow points at, so it takes that click.
+        var tutorial = UnityEngine.Object.FindObjectsOfType<TutorialMap>().FirstOrDefault();
+        if (tutorial && tutorial.targets.ElementAtOrDefault(TutorialMap.step - 1)?.name == name)
+            selectable = tutorial.btnBig ? tutorial.btnBig : tutorial.btn;
         if (selectable == null || !selectable.interactable) Console.WriteLine("no button " + name);
         else if (selectable is Toggle) ((Toggle)selectable).isOn = !((Toggle)selectable).isOn;
         else if (selectable is Button) ((Button)selectable).onClick.Invoke();
+    }
+
+    static void Slide(string name, float value)
+    {
+        var slider = UnityEngine.Object.FindObjectsOfType<Slider>().LastOrDefault(s => s.name == name);
+        if (slider == null || !slider.interactable) Console.WriteLine("no slider " + name);
+        else slider.value = value;
     }
 
     static void Show()

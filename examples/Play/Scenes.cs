@@ -110,7 +110,7 @@ public static class Scenes
         var tutorial = Fill(Add<TutorialMap>("tutorial", canvas.transform));
         tutorial.arrow.alpha = tutorial.text.alpha = 0;
         tutorial.fadeSpeed = 2;
-        tutorial.targets = new[] { Find(canvas, "level1"), Find(canvas, "level1") };
+        tutorial.targets = new[] { Find(canvas, "level1"), Find(windows.levelInfoWindow, "playButton") };
         tutorial.scale = new[] { 1f, 1f };
         tutorial.x = tutorial.y = new float[2];
         tutorial.textUp = new[] { "TutorialChooseLevel", "TutorialPressPlay" };
@@ -226,7 +226,7 @@ public static class Scenes
         Add<UnityAdsController>("ads");
         if (blackHole) Add<Record>("record");
 
-        var drop = Go("drop", null, typeof(SpriteRenderer), typeof(Animator), typeof(Collider2D));
+        var drop = Go("drop", null, typeof(SpriteRenderer), typeof(Animator), typeof(Collider2D), typeof(PickUpClip));
         Fill(drop.AddComponent<Drop>());
         var rocket = Planet("rocketPlanet", 2, 1);
         Flyer("enemy", rocket, new AnimatorEnemy { drop = drop });
@@ -279,5 +279,18 @@ public static class Scenes
             Set(button, "boost", new Boost { type = boosts[i] });
             Fill(button);
         }
+    }
+}
+
+/// <summary>The drop's PickUp clip: over its half second the sprite fades out.</summary>
+class PickUpClip : MonoBehaviour
+{
+    void Update()
+    {
+        if (GetComponent<Animator>().state != "PickUp") return;
+        var sprite = GetComponent<SpriteRenderer>();
+        var color = sprite.color;
+        color.a -= Time.deltaTime / 0.5f;
+        sprite.color = color;
     }
 }

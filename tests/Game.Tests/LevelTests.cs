@@ -141,9 +141,12 @@ public class LevelTests : GameTest
         EnterLevel();
         int enemies = Object.FindObjectsOfType<Animator>().Count(a => a.name == "enemy");
         int before = Data.balance + Data.speedBoostCount + Data.slowShieldsBoostCount + Data.repairBoostCount;
+        var drop = Object.FindObjectsOfType<Drop>().Last();
         Assert.Contains("sound: bonusSource", Do("touch drop"));
         Assert.Equal(before + 1, Data.balance + Data.speedBoostCount + Data.slowShieldsBoostCount + Data.repairBoostCount);
         Assert.Equal(Data.balance.ToString(), Text("balanceText"));
+        Do("wait 0.5");
+        Assert.False(drop);
 
         Do("wait 3.1");
         Assert.InRange(enemies, 5, 20);

@@ -77,10 +77,10 @@ public class MapTests : GameTest
     {
         Do("click playButton", "wait 1");
         Assert.Equal("Tap here to choose your first level", Text("textBoxUp"));
-        Do("click btn", "wait 1");
+        Do("click level1", "wait 1");
         Assert.Equal("Level   1", Text("level"));
         Assert.Equal("Now press here to play it", Text("textBoxUp"));
-        Do("click btn", "wait 1", "tap planet2", "wait 2");
+        Do("click playButton", "wait 1", "tap planet2", "wait 2");
         Assert.Equal("0", Text("ScoresText"));
         Do("tap planet1", "wait 2", "tap planet2", "wait 2");
         Assert.Equal("2", Text("ScoresText"));

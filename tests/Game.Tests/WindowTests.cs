@@ -72,7 +72,7 @@ public class WindowTests : GameTest
     {
         OpenMap();
         Do("click settingsButton");
-        Object.FindObjectsOfType<Slider>().Single().value = 0.3f;
+        Do("set soundSlider 0.3");
         Assert.Equal(0.3f, AudioListener.volume);
         Do("click soundToggle");
         Assert.Equal(0, Data.soundVolume);

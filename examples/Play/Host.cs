@@ -31,7 +31,7 @@ public static class Host
             {
                 case "load": Application.LoadLevel(name); break;
                 case "click": Click(name); break;
-                case "set": Slide(name.Split(' ')[0], float.Parse(name.Split(' ')[1], CultureInfo.InvariantCulture)); break;
+                case "set": Slide(name.Split(' ')); break;
                 case "tap": Send(Find(name), "OnMouseUp", null); break;
                 case "hit": Send(Player.Instance.gameObject, "OnTriggerEnter2D", UnityEngine.Object.FindObjectsOfType<Collider2D>().First(c => c.tag == "Shield")); break;
                 case "touch": Send(Find(name), "OnTriggerEnter2D", Player.Instance.GetComponent<Collider2D>()); break;
@@ -77,11 +77,12 @@ public static class Host
         else if (selectable is Button) ((Button)selectable).onClick.Invoke();
     }
 
-    static void Slide(string name, float value)
+    /// <summary>nameAndValue: the slider's name, then its new value.</summary>
+    static void Slide(string[] nameAndValue)
     {
-        var slider = UnityEngine.Object.FindObjectsOfType<Slider>().LastOrDefault(s => s.name == name);
-        if (slider == null || !slider.interactable) Console.WriteLine("no slider " + name);
-        else slider.value = value;
+        var slider = UnityEngine.Object.FindObjectsOfType<Slider>().LastOrDefault(s => s.name == nameAndValue[0]);
+        if (slider == null || !slider.interactable) Console.WriteLine("no slider " + nameAndValue[0]);
+        else slider.value = float.Parse(nameAndValue[1], CultureInfo.InvariantCulture);
     }
 
     static void Show()

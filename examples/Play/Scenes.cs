@@ -285,10 +285,18 @@ public static class Scenes
 /// <summary>The drop's PickUp clip: over its half second the sprite fades out.</summary>
 class PickUpClip : MonoBehaviour
 {
+    Animator animator;
+    SpriteRenderer sprite;
+
+    void Awake()
+    {
+        animator = GetComponent<Animator>();
+        sprite = GetComponent<SpriteRenderer>();
+    }
+
     void Update()
     {
-        if (GetComponent<Animator>().state != "PickUp") return;
-        var sprite = GetComponent<SpriteRenderer>();
+        if (animator.state != "PickUp") return;
         var color = sprite.color;
         color.a -= Time.deltaTime / 0.5f;
         sprite.color = color;

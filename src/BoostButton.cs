@@ -84,17 +84,18 @@ public class BoostButton : MonoBehaviour
 				LoadBoostCount();	}, 1, image.sprite);
 			}
 			else
-				if (UserData.Instance.Balance >= 1)
+				if (boost.type != BoostType.Repair && UserData.Instance.Balance >= 1)
 				{
 					BoostBuyWindow.instance.ShowWindow(LocalizationManager.GetText("BuyBoostInGame", 1), () => {
 					UserData.Instance.SubtractBalance(1);
 					HUD.Instance.UpdateHUD();
-					// Any type other than Speed bought with coins counts as a shield slow boost,
-					// including SlowMotion.
 					if (boost.type == BoostType.PlayerSpeedUp)
 						UserData.Instance.speedBoostCount++;
 					else
-						UserData.Instance.slowShieldsBoostCount++;
+						if (boost.type == BoostType.SlowMotion)
+							UserData.Instance.slowTimeBoostCount++;
+						else
+							UserData.Instance.slowShieldsBoostCount++;
 					LoadBoostCount();	}, 1, image.sprite);
 				}
 				else

@@ -105,7 +105,7 @@ public class LevelTests : GameTest
     {
         Data.speedBoostCount = 1;
         Data.repairBoostCount = 1;
-        Data.balance = 2;
+        Data.balance = 3;
         EnterLevel();
         Do("click speedBoost");
         Assert.Equal(0, Data.speedBoostCount);
@@ -119,10 +119,11 @@ public class LevelTests : GameTest
 
         Do("click speedBoost");
         Assert.Equal("Buy this boost for 1 coins?", Text("text"));
-        Do("click yesButton", "click slowShieldBoost", "click yesButton");
+        Do("click yesButton", "click slowShieldBoost", "click yesButton", "click slowTimeBoost", "click yesButton");
         Assert.Equal(0, Data.balance);
         Assert.Equal(1, Data.speedBoostCount);
         Assert.Equal(1, Data.slowShieldsBoostCount);
+        Assert.Equal(1, Data.slowTimeBoostCount);
         Assert.Equal("0", Text("balanceText"));
 
         Do("click slowShieldBoost", "wait 5.1", "click slowShieldBoost");
@@ -130,8 +131,15 @@ public class LevelTests : GameTest
         Assert.Contains("Unity ad shown: Finished", Do("click yesButton", "wait 0.1"));
         Assert.Equal(2, Data.slowShieldsBoostCount);
         Assert.False(Shown("buyBoostWindow"));
-        Do("click slowTimeBoost", "click yesButton", "wait 0.1");
+        Do("click slowTimeBoost", "wait 5.1", "click slowTimeBoost", "click yesButton", "wait 0.1");
         Assert.Equal(2, Data.slowTimeBoostCount);
+
+        Data.balance = 1;
+        Do("hit", "click repairBoost", "wait 5.1", "click repairBoost");
+        Assert.Equal("Watch an ad to get this boost for free?", Text("text"));
+        Do("click yesButton", "wait 0.1");
+        Assert.Equal(1, Data.repairBoostCount);
+        Assert.Equal(1, Data.balance);
     }
 
     [Fact]

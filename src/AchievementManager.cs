@@ -2,6 +2,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using GooglePlayGames;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
@@ -77,6 +78,8 @@ public class Achievements : MonoBehaviour
                     callback();
                 CheckAchievements();
             });
+        else if (callback != null)
+            callback();
     }
 
     public void SaveAchievement(string achievementName, bool isSaved = true, bool isReported = false, double? aProgress = null)
@@ -174,19 +177,19 @@ public class Achievements : MonoBehaviour
 
     public void CheckPlanetAchievements()
     {
-        if (UserData.Instance.totalPlanet == 0 || (UserData.Instance.totalPlanet / 25) == 0 || (UserData.Instance.totalPlanet / 50) == 0 || (UserData.Instance.totalPlanet / 75) == 0 || (UserData.Instance.totalPlanet / 100) == 0)
+        if (UserData.Instance.totalPlanet == 0)
             return;
 
-        PlayGamesPlatform.Instance.IncrementAchievement(achievements["invader1"].ID, (UserData.Instance.totalPlanet / (UserData.Instance.totalPlanet / 25)), (bool success) =>
+        PlayGamesPlatform.Instance.IncrementAchievement(achievements["invader1"].ID, UserData.Instance.totalPlanet, (bool success) =>
         {
         });
-        PlayGamesPlatform.Instance.IncrementAchievement(achievements["invader2"].ID, (UserData.Instance.totalPlanet / (UserData.Instance.totalPlanet / 50)), (bool success) =>
+        PlayGamesPlatform.Instance.IncrementAchievement(achievements["invader2"].ID, UserData.Instance.totalPlanet, (bool success) =>
         {
         });
-        PlayGamesPlatform.Instance.IncrementAchievement(achievements["invader3"].ID, (UserData.Instance.totalPlanet / (UserData.Instance.totalPlanet / 75)), (bool success) =>
+        PlayGamesPlatform.Instance.IncrementAchievement(achievements["invader3"].ID, UserData.Instance.totalPlanet, (bool success) =>
         {
         });
-        PlayGamesPlatform.Instance.IncrementAchievement(achievements["invader4"].ID, (UserData.Instance.totalPlanet / (UserData.Instance.totalPlanet / 100)), (bool success) =>
+        PlayGamesPlatform.Instance.IncrementAchievement(achievements["invader4"].ID, UserData.Instance.totalPlanet, (bool success) =>
         {
             if (success)
             {
@@ -275,7 +278,7 @@ public class InvasionAchievement
 
     public void Save()
     {
-        string data = saved + "," + reported + "," + (progress == null ? "null" : progress.ToString());
+        string data = saved + "," + reported + "," + (progress == null ? "null" : progress.Value.ToString(CultureInfo.InvariantCulture));
         ObscuredPrefs.SetString(ID, data);
 
         if (Social.localUser.authenticated)
@@ -295,7 +298,7 @@ public class InvasionAchievement
             saved = Boolean.Parse(splitData[0]);
             reported = Boolean.Parse(splitData[1]);
             if (splitData[2] != "null")
-                progress = Double.Parse(splitData[2]);
+                progress = Double.Parse(splitData[2], CultureInfo.InvariantCulture);
         }
     }
 

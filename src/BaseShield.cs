@@ -41,6 +41,9 @@ public class BaseShield : MonoBehaviour
     public virtual void Start()
     {
         GameState.Instance.shields.Add(this);
+        foreach (Boost boost in Player.Instance.boosts)
+            if (boost.type == BoostType.ShieldsSpeedDown || boost.type == BoostType.SlowMotion)
+                speed = speed / boost.value;
         Activate();
     }
 }

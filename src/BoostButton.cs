@@ -69,9 +69,7 @@ public class BoostButton : MonoBehaviour
 			LoadBoostCount();
 			image.fillAmount = 0;
 
-			// The refill animation runs only when the balance is not zero.
-			if (UserData.Instance.Balance != 0)
-				StartCoroutine(ShowReloading());
+			StartCoroutine(ShowReloading());
 		}
 		else
 			if (boost.type == BoostType.Repair && UserData.Instance.Balance >= 2)

@@ -39,7 +39,8 @@ public class Drop : MonoBehaviour {
 
     void OnTriggerEnter2D(Collider2D other)
     {
-        PickUp();
+        if (!isPickedUp)
+            PickUp();
     }
 
     void PickUp()
@@ -79,20 +80,25 @@ public class Drop : MonoBehaviour {
 
         if (shouldBeBoostOrCrystal)
         {
-            if (rn % 3 == 0)
+            if (rn % 4 == 0)
             {
                 sprite.sprite = speedUp;
                 type = DropType.SpeedUp;
             }
-            else if (rn % 3 == 1)
+            else if (rn % 4 == 1)
             {
                 sprite.sprite = slowShield;
                 type = DropType.SlowShield;
             }
-            else if (rn % 3 == 2)
+            else if (rn % 4 == 2)
             {
                 sprite.sprite = repair;
                 type = DropType.Repair;
+            }
+            else if (rn % 4 == 3)
+            {
+                sprite.sprite = slowTime;
+                type = DropType.SlowTime;
             }
         }
         else

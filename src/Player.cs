@@ -149,7 +149,7 @@ public class Player : MonoBehaviour
     /// </summary>
     private void OnTriggerEnter2D(Collider2D other)
     {
-		if (other.tag == "Shield")
+		if (other.tag == "Shield" && isActive)
         {
 			health--;
 			UserData.Instance.AddHits(1);
@@ -195,8 +195,7 @@ public class Player : MonoBehaviour
 				curentAnimName = "FlyFireBoost";
                 break;
 		    case BoostType.ShieldsSpeedDown:
-				// Only shields already registered in GameState are slowed; a shield created while
-				// the boost runs keeps full speed but is still multiplied on cancel.
+				// Shields created while the boost runs are slowed in BaseShield.Start.
 				foreach (BaseShield shield in GameState.Instance.shields)
                     shield.speed = shield.speed / boost.value;
                 break;

@@ -82,7 +82,8 @@ public class TutorialMap : MonoBehaviour {
 
     public void hideArrow()
     {
-        StartCoroutine(FadeIn());
+        StopAllCoroutines();
+        StartCoroutine(FadeOut());
     }
 
     /// <summary>
@@ -137,6 +138,7 @@ public class TutorialMap : MonoBehaviour {
     }
     public void OnPressBtn()
     {
+        StopAllCoroutines();
 
         if (step == 2) {
             MapUI.instance.ShowLoading();

@@ -121,6 +121,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartRoutine(this, routine); }
+        public void StopAllCoroutines() { Engine.routines.RemoveAll(r => r.owner == this); }
 
         public void Invoke(string methodName, float time) { Engine.invokes.Add(Tuple.Create(this, methodName, Time.time + time)); }
     }

@@ -148,10 +148,11 @@ public class LevelTests : GameTest
         Random.InitState(3);
         EnterLevel();
         int enemies = Object.FindObjectsOfType<Animator>().Count(a => a.name == "enemy");
-        int before = Data.balance + Data.speedBoostCount + Data.slowShieldsBoostCount + Data.repairBoostCount;
+        int before = Data.balance + Data.speedBoostCount + Data.slowTimeBoostCount + Data.slowShieldsBoostCount + Data.repairBoostCount;
         var drop = Object.FindObjectsOfType<Drop>().Last();
         Assert.Contains("sound: bonusSource", Do("touch drop"));
-        Assert.Equal(before + 1, Data.balance + Data.speedBoostCount + Data.slowShieldsBoostCount + Data.repairBoostCount);
+        Assert.DoesNotContain("sound: bonusSource", Do("touch drop"));
+        Assert.Equal(before + 1, Data.balance + Data.speedBoostCount + Data.slowTimeBoostCount + Data.slowShieldsBoostCount + Data.repairBoostCount);
         Assert.Equal(Data.balance.ToString(), Text("balanceText"));
         Do("wait 0.5");
         Assert.False(drop);

@@ -75,7 +75,7 @@ public class MapTests : GameTest
     [Fact]
     public void NewPlayerIsLedThroughLevelOneAndTheTutorialEnds()
     {
-        Do("click playButton", "wait 1");
+        Do("click playButton", "wait 0.1");
         Assert.Equal("Tap here to choose your first level", Text("textBoxUp"));
         Do("click level1", "wait 1");
         Assert.Equal("Level   1", Text("level"));

@@ -114,6 +114,9 @@ public class MenuTests : GameTest
         Assert.Contains("Play Games: achievements shown", shown);
         Assert.Contains("Play Games: leaderboard shown", shown);
         Assert.True(Data.playServicesActive);
+        bool signedIn = false;
+        Achievements.instance.Authorize(() => signedIn = true);
+        Assert.True(signedIn);
     }
 
     [Fact]
@@ -124,7 +127,7 @@ public class MenuTests : GameTest
         Data.totalHits = 30;
         Data.totalCrystalsFound = 50;
         Data.totalDistance = 1000;
-        Data.totalPlanet = 100;
+        Data.totalPlanet = 30;
         Data.totalPlayedTime = 120;
         Data.playServicesActive = true;
         Data.Save();
@@ -135,8 +138,8 @@ public class MenuTests : GameTest
         Assert.Equal(100, progress["YOUR_ACHIEVEMENT_ID_CRYSTALS50"]);
         Assert.Equal(100, progress["YOUR_ACHIEVEMENT_ID_KM1000"]);
         Assert.Equal(2, progress["YOUR_ACHIEVEMENT_ID_TIME3"]);
-        Assert.Equal(25, progress["YOUR_ACHIEVEMENT_ID_INVADER1"]);
-        Assert.Equal(100, progress["YOUR_ACHIEVEMENT_ID_INVADER4"]);
+        Assert.Equal(30, progress["YOUR_ACHIEVEMENT_ID_INVADER1"]);
+        Assert.Equal(30, progress["YOUR_ACHIEVEMENT_ID_INVADER4"]);
         Assert.Equal(100, progress["YOUR_ACHIEVEMENT_ID_UFO"]);
         Assert.Equal(0, Data.totalPlayedTime);
         Assert.Equal(0, Data.totalPlanet);

@@ -98,7 +98,7 @@ public class Achievements : MonoBehaviour
         CheckHitAchievements();
         CheckPlanetAchievements();
         CheckDistanceAchievements();
-        CheckСrystalAchievements();
+        CheckCrystalAchievements();
     }
 
     public void CheckTimeAchievements()
@@ -145,7 +145,7 @@ public class Achievements : MonoBehaviour
         Debug.Log("TotalHits = " + UserData.Instance.totalHits);
     }
 
-    public void CheckСrystalAchievements()
+    public void CheckCrystalAchievements()
     {
         if (UserData.Instance.totalCrystalsFound >= 20)
         {

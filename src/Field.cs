@@ -58,7 +58,7 @@ public class Field : MonoBehaviour {
     }
 
     Target CreateTarget() {
-        Target target = new Target();
+        Target target;
         float xCenter = 3.5f;
         if(currentTargetNumber % 2 == 0)
             xCenter = -3.5f;
@@ -69,9 +69,9 @@ public class Field : MonoBehaviour {
 
         if (currentTargetNumber == ufoNumber) {
             Debug.Log("Spawn UFO!");
-            target = (((GameObject)Instantiate(targetUFO, pos, Quaternion.identity)).GetComponent<Target>());
+            target = Instantiate(targetUFO, pos, Quaternion.identity).GetComponent<Target>();
         } else {
-            target = (((GameObject)Instantiate(targetKinds[UnityEngine.Random.Range(0, targetKinds.Count)], pos, Quaternion.identity)).GetComponent<Target>());
+            target = Instantiate(targetKinds[UnityEngine.Random.Range(0, targetKinds.Count)], pos, Quaternion.identity).GetComponent<Target>();
         }
         
         if (currentTargetNumber > 10 && UnityEngine.Random.Range(0, 100) <= chanceOfCrystal && lastTargetPos != Vector2.zero)

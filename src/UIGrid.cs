@@ -32,7 +32,7 @@ public class UIGrid : MonoBehaviour {
 			
 			for(int currentCol = 0; currentCol < sizeX; currentCol++)
 			{ 
-				GameObject grid = (GameObject) Instantiate(gridObject, Vector3.zero, Quaternion.identity);
+				GameObject grid = Instantiate(gridObject, Vector3.zero, Quaternion.identity);
 				// Parent first, so the local position below is relative to this grid.
 				grid.transform.parent = transform;
 				grid.transform.localPosition = new Vector3(currentXOffset, currentYOffset, 0.0f);

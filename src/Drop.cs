@@ -17,7 +17,7 @@ public class Drop : MonoBehaviour {
     public bool isFromRocket;
 
     private Animator animator;
-    private Drop.DropType type;
+    private DropType type;
 
     private SpriteRenderer sprite;
 
@@ -47,20 +47,20 @@ public class Drop : MonoBehaviour {
     {
         switch (type)
         {
-            case Drop.DropType.Crystal:
+            case DropType.Crystal:
                 UserData.Instance.AddBalance(1);
                 UserData.Instance.AddCrystalsFound(1);
                 break;
-            case Drop.DropType.Repair:
+            case DropType.Repair:
                 UserData.Instance.repairBoostCount++;
                 break;
-            case Drop.DropType.SlowShield:
+            case DropType.SlowShield:
                 UserData.Instance.slowShieldsBoostCount++;
                 break;
-            case Drop.DropType.SlowTime:
+            case DropType.SlowTime:
                 UserData.Instance.slowTimeBoostCount++;
                 break;
-            case Drop.DropType.SpeedUp:
+            case DropType.SpeedUp:
                 UserData.Instance.speedBoostCount++;
                 break;
             default:

@@ -15,10 +15,8 @@ public class Record :MonoBehaviour
     /// </summary>
     public void DownloadRecord(System.Action<int> callback)
     {
-        int[] scores = new int[4];
-        StartCoroutine(DownloadRecordCoroutine((int[]myReturnValue) =>
+        StartCoroutine(DownloadRecordCoroutine((int[] scores) =>
            {
-               scores = myReturnValue;
                callback(scores[UserData.Instance.lastSelectedBlackHoleID - 1]);
            }));
     }

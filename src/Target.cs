@@ -127,7 +127,7 @@ public class Target : MonoBehaviour
 	public void LookPlayerToTarget()
 	{
 		// Angle in degrees, made positive; minus 90 makes the sprite's up axis face the target.
-		float angle =  Mathf.Atan2(transform.position.y - player.transform.position.y, transform.position.x - player.transform.position.x) * 180 / 3.1415927f;
+		float angle =  Mathf.Atan2(transform.position.y - player.transform.position.y, transform.position.x - player.transform.position.x) * 180 / Mathf.PI;
 		if (0 > angle)
 		{
 			angle += 360;

@@ -29,9 +29,6 @@ public class TutorialMap : MonoBehaviour {
     public static int step = 0;
 
 
-    /// <summary>
-    /// Phase1
-    /// </summary>
     public void showArrow(GameObject gameObject, float scale, string _textUp, string _textBottom, string _textCenteredBottom, string _textCenteredUp)
     {
         // текст в селектор
@@ -54,9 +51,6 @@ public class TutorialMap : MonoBehaviour {
         
         StartCoroutine(FadeIn());
     }
-    /// <summary>
-    /// Phase1
-    /// </summary>
     public void showArrow(float x, float y, float scale, string _textUp, string _textBottom, string _textCenteredBottom, string _textCenteredUp)
     {
         // текст в селектор

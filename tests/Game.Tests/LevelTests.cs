@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 5: flight, crashes and continue, pause, boosts and pick-ups.</summary>
+/// <summary>Flight, crashes and continue, pause, boosts and pick-ups.</summary>
 public class LevelTests : GameTest
 {
     void EnterLevel()

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 6 to 8: level result, level select and the map tutorial, the black hole.</summary>
+/// <summary>Level result, level select and the map tutorial, the black hole.</summary>
 public class MapTests : GameTest
 {
     string FinishLevel(int level, int planets)

@@ -5,7 +5,7 @@ using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 9 and 15 to 18: the main menu, achievements, rewarded ads, UIGrid, saved progress.</summary>
+/// <summary>The main menu, achievements, rewarded ads, UIGrid, saved progress.</summary>
 public class MenuTests : GameTest
 {
     [Fact]

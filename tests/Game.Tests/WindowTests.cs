@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 10 to 14: boost shop, ship upgrade, bank, settings and community, one window at a time.</summary>
+/// <summary>Boost shop, ship upgrade, bank, settings and community, one window at a time.</summary>
 public class WindowTests : GameTest
 {
     void OpenMap()
